@@ -1,0 +1,7 @@
+/// <summary>
+/// Something a thrown tomato breaks when it hits it.
+/// </summary>
+public interface IBreakable
+{
+    void Break();
+}
