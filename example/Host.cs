@@ -45,6 +45,7 @@ public static class Host
                 Keyboard.Press(words[1]);
                 Engine.Step();
                 Keyboard.Release(words[1]);
+                Engine.Step();
                 break;
             case "wait" when numbered && words.Length == 2:
                 Engine.Run(number);
