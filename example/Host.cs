@@ -92,7 +92,7 @@ public static class Host
             return;
         }
         var p = transform.position;
-        var line = FormattableString.Invariant($"{indent}{transform.gameObject.name} ({p.x:0.00}, {p.y:0.00}, {p.z:0.00}) yaw {transform.rotation.eulerAngles.y:0}");
+        var line = FormattableString.Invariant($"{indent}{transform.gameObject.name} ({p.x:0.00}, {p.y:0.00}, {p.z:0.00}) yaw {Math.Round(transform.rotation.eulerAngles.y) % 360:0}");
         var group = transform.GetComponent<CanvasGroup>();
         var image = transform.GetComponent<Image>();
         var source = transform.GetComponent<AudioSource>();

@@ -16,12 +16,18 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
+        private readonly HashSet<string> _triggers = new HashSet<string>();
 
         public void SetFloat(string name, float value) => _floats[name] = value;
 
         public float GetFloat(string name) => _floats.TryGetValue(name, out var value) ? value : 0;
 
-        public void SetTrigger(string name) => _floats[name] = 1;
+        public void SetTrigger(string name) => _triggers.Add(name);
+
+        /// <summary>
+        /// A trigger that was set reads true, as Unity reads a trigger parameter.
+        /// </summary>
+        public bool GetBool(string name) => _triggers.Contains(name);
     }
 
     public class Canvas : Behaviour
