@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public const int GroundLayer = 6;
+    private const int GroundLayer = 6;
 
     /// <summary>
     /// Forgets everything, registers the scenes and the SoundBank resource, and loads the Menu.

@@ -37,7 +37,6 @@ namespace UnityEngine.InputSystem
 
         public InputAction(string name = null, InputActionType type = InputActionType.Value, string binding = null)
         {
-            this.name = name;
             if (binding != null)
             {
                 _bindings.Add((null, new Dictionary<string, string> { [""] = binding }));
@@ -48,7 +47,6 @@ namespace UnityEngine.InputSystem
         public event Action<CallbackContext> performed;
         public event Action<CallbackContext> canceled;
 
-        public string name { get; }
         public bool enabled => _enabled.Contains(this);
 
         public CompositeSyntax AddCompositeBinding(string composite)

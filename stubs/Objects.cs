@@ -126,20 +126,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        private bool _enabled = true;
-
-        public bool enabled
-        {
-            get => _enabled;
-            set
-            {
-                _enabled = value;
-                if (this is MonoBehaviour behaviour)
-                {
-                    Engine.Sync(behaviour);
-                }
-            }
-        }
+        public bool enabled { get; set; } = true;
     }
 
     public class MonoBehaviour : Behaviour

@@ -51,14 +51,12 @@ namespace DG.Tweening
         private float _elapsed;
         private bool _killed, _done;
 
+        /// <summary>
+        /// Stops the tween where it is; its completion callback does not fire.
+        /// </summary>
         public void Kill(bool complete = false)
         {
             _killed = true;
-            if (complete)
-            {
-                Goto(_duration);
-                Complete();
-            }
         }
 
         internal virtual void Goto(float time)
