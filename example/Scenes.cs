@@ -69,7 +69,7 @@ public static class Scenes
     {
         var prefab = Engine.Prefab("SoundBank");
         var bank = prefab.AddComponent<SoundBank>();
-        string[] clips = { "wind", "menu music", "game music", "goku", "death", "unused", "grab", "boing", "beer win", "boom", "zanahoria", "dorralio" };
+        string[] clips = { "wind", "menu music", "game music", "goku", "death", "background", "grab", "boing", "beer win", "boom", "zanahoria", "dorralio" };
         bank.Sfx = Array.ConvertAll(clips, clip => AudioClip.Create(clip, 44100, 1, 44100, false));
         bank.sfxMixer = new AudioMixerGroup { name = "sfx" };
         return prefab;
@@ -132,7 +132,7 @@ public static class Scenes
         var tomato = Engine.Prefab("Tomato");
         tomato.AddComponent<Rigidbody>().useGravity = false;
         tomato.AddComponent<SphereCollider>().radius = 0.25f;
-        tomato.AddComponent<Tomato>().Set("throwSpeed", 0.2f).Set("mesh", Make("Mesh", Vector3.zero, tomato)).Set("destroyTime", 2f)
+        tomato.AddComponent<Tomato>().Set("throwSpeed", 10f).Set("mesh", Make("Mesh", Vector3.zero, tomato)).Set("destroyTime", 2f)
             .Set("inHatPrefab", Engine.Prefab("TomatoInHat")).Set("explosionParticles", Engine.Prefab("Explosion"));
 
         Spawn("MushroomSpawn", new Vector3(3, 0.5f, 0), mushroom.GetComponent<Ingredient>());

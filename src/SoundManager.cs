@@ -371,6 +371,7 @@ public static class SoundManager
             BgSoundObject = new GameObject("BgSoundObject");
             BgAudioSource = BgSoundObject.AddComponent<AudioSource>();
         }
+        BgAudioSource.clip = SoundBank.i.Sfx[5];
         BgAudioSource.loop = true;
         BgAudioSource.Play();
     }

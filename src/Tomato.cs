@@ -59,8 +59,8 @@ public class Tomato : Ingredient
         float count = 0;
         while(count < destroyTime)
         {
-            // Moves throwSpeed units each frame until destroyTime seconds have passed.
-            transform.position = transform.position + playerForward * throwSpeed;
+            // Moves throwSpeed units a second until destroyTime seconds have passed.
+            transform.position = transform.position + playerForward * throwSpeed * Time.deltaTime;
             count += Time.deltaTime;
             yield return null;
         }
@@ -84,7 +84,7 @@ public class Tomato : Ingredient
         // ThrowCoroutine or RespawnCoroutine destroys it, whichever comes first.
         Disable();
 
-        Instantiate(explosionParticles, other.transform.position, other.transform.rotation);
+        Instantiate(explosionParticles, transform.position, other.transform.rotation);
     }
 
     void Disable()

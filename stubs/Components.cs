@@ -64,7 +64,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1;
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool isPlaying
-            => _playing && (loop || clip != null && Time.time < _startTime + clip.length) || Time.time < _oneShotEnd;
+            => _playing && clip != null && (loop || Time.time < _startTime + clip.length) || Time.time < _oneShotEnd;
 
         public void Play()
         {

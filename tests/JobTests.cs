@@ -173,6 +173,20 @@ public class JobTests
         Assert.False(Shown("TomatoSpawn"));
         Run("wait 2");
         Assert.True(Shown("TomatoSpawn"));
+
+        Run("hold s 0.5", "tap e");
+        Engine.FrameTime = 0.01f;
+        try
+        {
+            Run("tap e");
+            float z = Find("Tomato(Clone)").transform.position.z;
+            Run("wait 0.5");
+            Assert.Equal(z - 5, Find("Tomato(Clone)").transform.position.z, 1);
+        }
+        finally
+        {
+            Engine.FrameTime = 0.02f;
+        }
     }
 
     [Fact]
