@@ -77,7 +77,7 @@ public class PlayerController : MonoBehaviour
     {
       // Only turns while there is input, since LookRotation of a zero vector is undefined; 15 per
       // second sets the turn rate.
-      transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(_inputMovement.normalized.normalized), Time.deltaTime * 15f).normalized;
+      transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(_inputMovement.normalized), Time.deltaTime * 15f).normalized;
     }
   }
   
@@ -113,7 +113,7 @@ public class PlayerController : MonoBehaviour
   {
     var input = ctx.ReadValue<Vector2>();
 
-    var mainCamera = Camera.main !.transform;
+    var mainCamera = Camera.main.transform;
     var forward = mainCamera.forward;
     var right = mainCamera.right;
     
@@ -153,9 +153,8 @@ public class PlayerController : MonoBehaviour
   /// </summary>
   public void Jump(float jumpForce, float fwdToUp)
   {
-    var transform1 = transform;
-    var forward = transform1.forward * (1f - fwdToUp);
-    var up = transform1.up * fwdToUp;
+    var forward = transform.forward * (1f - fwdToUp);
+    var up = transform.up * fwdToUp;
     var force = (forward + up) * jumpForce;
 
     // Clearing velocity first keeps jump height the same whatever the body was doing.
@@ -170,20 +169,16 @@ public class PlayerController : MonoBehaviour
 
   public bool Ascend(float ceilDistance, float duration, GameObject ceilParticles)
   {
-    var body = transform;
-    var origin = body.position;
-    var direction = body.up * (1f * ceilDistance);
+    var origin = transform.position;
+    var direction = transform.up * ceilDistance;
     const float radius = 1f;
 
-    var a = origin;
-    var b = origin + direction;
-    var colliders = Physics.OverlapCapsule(a, b, radius);
+    var colliders = Physics.OverlapCapsule(origin, origin + direction, radius);
 
     var idx = -1;
     for (var i = 0; i < colliders.Length; i++)
     {
-      var c = colliders[i];
-      if (c.GetComponent<IAscendable>() == null) continue;
+      if (colliders[i].GetComponent<IAscendable>() == null) continue;
       idx = i;
       break;
     }
@@ -192,14 +187,14 @@ public class PlayerController : MonoBehaviour
     
     var pathPositions = new Vector3[2];
     pathPositions[0] = origin;
-    var nc = colliders[idx];
+    var ceiling = colliders[idx];
     // Target lies above the found object's origin by twice its local Y scale, along its up axis.
-    pathPositions[1] = nc.transform.position + nc.transform.up * nc.transform.localScale.y * 2;
+    pathPositions[1] = ceiling.transform.position + ceiling.transform.up * ceiling.transform.localScale.y * 2;
 
     // Physics and collision stay off during the tween so the path passes through the ceiling;
     // Enable restores them when it completes.
     Disable();
-    var particlePos = nc.transform.position + nc.transform.up * 0.5f;
+    var particlePos = ceiling.transform.position + ceiling.transform.up * 0.5f;
     Instantiate(ceilParticles, particlePos, Quaternion.identity);
     transform.DOPath(pathPositions, duration, PathType.Linear, PathMode.Full3D, 10).OnComplete(Enable);
 
