@@ -37,7 +37,6 @@ public class CameraController : MonoBehaviour
 
     private void OnCameraMovCanceled(UnityEngine.InputSystem.InputAction.CallbackContext ctx)
     {
-        var _ = ctx.ReadValue<float>();
         _moveCamera = 0;
     }
 

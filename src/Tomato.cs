@@ -15,17 +15,15 @@ public class Tomato : Ingredient
 
     public override bool Use(PlayerController player, IngredientSpawn spawn)
     {
-        Transform pt = player.transform;
-
         // One unit in front of the player.
-        Vector3 pos = pt.position + pt.forward;
+        Vector3 pos = player.transform.position + player.transform.forward;
 
         Tomato trail = Instantiate(this, pos, Quaternion.identity);
 
         trail.Spawn = spawn;
         // The spot reopens 2 s after the throw, even while this tomato is still flying.
         trail.Respawn();
-        trail.Throw(pt.forward);
+        trail.Throw(player.transform.forward);
 
         // Endless relative spin, one full turn every 0.5 s.
         trail.transform.DOLocalRotate(new Vector3(0, 0, 360), 0.5f, RotateMode.FastBeyond360).SetRelative(true).SetEase(Ease.Linear).SetLoops(-1);
