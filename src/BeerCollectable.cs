@@ -47,10 +47,10 @@ public class BeerCollectable : MonoBehaviour
         other.GetComponent<BillboardFX>().Enable(false);
     }
 
-    public void FinishLevel(PlayerController playerTransform)
+    public void FinishLevel(PlayerController playerController)
     {
         // Started by name, so renaming the coroutine breaks this call without a compile error.
-        StartCoroutine("FinishLevelCoroutine", playerTransform);
+        StartCoroutine("FinishLevelCoroutine", playerController);
     }
 
     IEnumerator FinishLevelCoroutine(PlayerController playerController)
@@ -72,8 +72,8 @@ public class BeerCollectable : MonoBehaviour
         playerController.transform.GetChild(0).gameObject.SetActive(false);
         
         // Hides the last child as well as the first; with one child both hide the same object.
-        int childToDestroy =  playerController.transform.childCount - 1;
-        playerController.transform.GetChild(childToDestroy).gameObject.SetActive(false);
+        int lastChildIndex =  playerController.transform.childCount - 1;
+        playerController.transform.GetChild(lastChildIndex).gameObject.SetActive(false);
         
         yield return new WaitForSecondsRealtime(1);
 

@@ -70,7 +70,7 @@ public static class SoundManager
     /// Several pairs share a source across sound types, so one call can change pitch, volume, clip
     /// or loop for another.
     /// </summary>
-    private static GameObject ParagliseSoundObject;
+    private static GameObject ParaglideSoundObject;
     private static AudioSource ParaglideAudioSource;
     
     private static GameObject MeowSoundObject;
@@ -588,10 +588,10 @@ public static class SoundManager
     /// </summary>
     public static void PlayParaglideNoise()
     {
-        if (ParagliseSoundObject == null)
+        if (ParaglideSoundObject == null)
         {
-            ParagliseSoundObject = new GameObject("ParglideObject");
-            ParaglideAudioSource = ParagliseSoundObject.AddComponent<AudioSource>();
+            ParaglideSoundObject = new GameObject("ParglideObject");
+            ParaglideAudioSource = ParaglideSoundObject.AddComponent<AudioSource>();
         }
         ParaglideAudioSource.loop = true;
         ParaglideAudioSource.Play();
@@ -627,7 +627,7 @@ public static class SoundManager
 
     public static void StopParaglidingNoise()
     {
-        if (ParagliseSoundObject == null)
+        if (ParaglideSoundObject == null)
         {
             return;
         }
