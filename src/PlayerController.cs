@@ -134,7 +134,7 @@ public class PlayerController : MonoBehaviour
   
   private void OnMoveCancelled(InputAction.CallbackContext ctx)
   {
-    _inputMovement = Vector2.zero;
+    _inputMovement = Vector3.zero;
   }
 
   private void OnInteractPerformed(InputAction.CallbackContext ctx)
